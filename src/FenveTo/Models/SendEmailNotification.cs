@@ -1,0 +1,8 @@
+namespace PBP_App.Models
+{
+    public class SendEmailNotification
+    {
+        public int Userid { get; set; }
+        public string Sendingflag { get; set; }
+    }
+}

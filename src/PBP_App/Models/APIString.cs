@@ -1,0 +1,7 @@
+namespace PBP_App.Models
+{
+    public class APIString
+    {
+        public string WebAPIPath { get; set; }
+    }
+}
