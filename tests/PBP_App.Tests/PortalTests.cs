@@ -75,7 +75,7 @@ namespace PBP_App.Tests
         }
 
         [Fact]
-        public async Task SubmitContactFormAnswersTheFlagOrTheApiMessage()
+        public async Task SubmitContactFormAnswersTheFlagOrTheApiMessageOrAPlainFailure()
         {
             await Login("alice123");
             string[] fields = { "Contact_acno=C001", "Contact_name=Alice", "Contact_querytype=Order", "Request_callback=Yes",
@@ -84,6 +84,14 @@ namespace PBP_App.Tests
             Assert.Equal("{\"response\":\"true\"}", await sent.Content.ReadAsStringAsync());
             var refused = await Servers.Post(client, "/Contact/SubmitContactForm", fields.Append("Contact_email=").ToArray());
             Assert.Equal("{\"response\":{\"Message\":\"Contact_email is required\"}}", await refused.Content.ReadAsStringAsync());
+            using (var servers = new Servers())
+            {
+                var own = Servers.Client(servers.App);
+                await Servers.Post(own, "/User/Login", "Username=alice", "Password=alice123");
+                await servers.Api.StopAsync();
+                var failed = await Servers.Post(own, "/Contact/SubmitContactForm", fields.Append("Contact_email=a@example.com").ToArray());
+                Assert.Equal("{\"response\":\"The form could not be sent, please try again later.\"}", await failed.Content.ReadAsStringAsync());
+            }
         }
 
         [Fact]

@@ -65,7 +65,7 @@ namespace PBP_App.Controllers
                 catch (Exception eX)
                 {
                     ErrorLog.LogErrorToLogFile(_env, "SubmitContactForm()", eX.ToString());
-                    return this.Json(new { response = eX.ToString() });
+                    return this.Json(new { response = "The form could not be sent, please try again later." });
                 }
             }
 
