@@ -33,8 +33,7 @@ namespace PBP_App
                     }
                     using (StreamWriter streamWriter = File.AppendText(filepath))
                     {
-                        string error = userFriendlyError;
-                        streamWriter.WriteLine(error);
+                        streamWriter.WriteLine(userFriendlyError);
                         streamWriter.WriteLine("==========================================");
                         streamWriter.Flush();
                         streamWriter.Close();

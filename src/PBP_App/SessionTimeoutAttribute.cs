@@ -20,7 +20,7 @@ namespace PBP_App
             }
             else
             {
-                Startup.customer_id = Convert.ToString(data.customer_id);
+                Startup.customer_id = data.customer_id;
                 base.OnActionExecuting(filterContext);
             }
         }

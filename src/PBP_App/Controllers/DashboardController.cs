@@ -37,8 +37,7 @@ namespace PBP_App.Controllers
                 var cData = this.HttpContext.Session.GetComplexData<UserModel>("UserData");
                 Uri uri = new Uri(APIString + "Dashboard/GetMonthlyAmchart" + "?customer_id=" + cData.customer_id ?? "");
                 System.Net.WebClient client = new WebClientWithTimeout();
-                string res1 = await client.DownloadStringTaskAsync(uri);
-                string response = res1;
+                string response = await client.DownloadStringTaskAsync(uri);
                 return JsonConvert.SerializeObject(response);
             }
             catch(Exception eX)
@@ -57,8 +56,7 @@ namespace PBP_App.Controllers
                 var cData = this.HttpContext.Session.GetComplexData<UserModel>("UserData");
                 Uri uri = new Uri(APIString + "Dashboard/CountTotalRecord" + "?customer_id=" + cData.customer_id ?? "");
                 System.Net.WebClient client = new WebClientWithTimeout();
-                string res1 = await client.DownloadStringTaskAsync(uri);
-                string response = res1;
+                string response = await client.DownloadStringTaskAsync(uri);
                 DashboardCount data = JsonConvert.DeserializeObject<DashboardCount>(response);
                 return JsonConvert.SerializeObject(data);
             }
