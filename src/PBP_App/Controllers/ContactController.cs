@@ -46,18 +46,18 @@ namespace PBP_App.Controllers
                     ErrorLog.LogErrorToLogFile(_env, "APIString()", APIString);
                     client.DefaultRequestHeaders.Accept.Add(
                           new MediaTypeWithQualityHeaderValue("application/json"));
-                    var serializedForLineItems = Newtonsoft.Json.JsonConvert.SerializeObject(addContact);
-                    HttpResponseMessage res1 = client.
-                       PostAsync("Contact/SubmitContactForm", new StringContent(serializedForLineItems, Encoding.UTF8, "application/json")).Result;
-                    if (res1.IsSuccessStatusCode)
+                    var serializedContact = Newtonsoft.Json.JsonConvert.SerializeObject(addContact);
+                    HttpResponseMessage result = client.
+                       PostAsync("Contact/SubmitContactForm", new StringContent(serializedContact, Encoding.UTF8, "application/json")).Result;
+                    if (result.IsSuccessStatusCode)
                     {
-                        var response = res1.Content.ReadAsStringAsync().Result;
+                        var response = result.Content.ReadAsStringAsync().Result;
                         var emailsendingflag = Newtonsoft.Json.JsonConvert.DeserializeObject<SendEmailNotification>(response);
                         return this.Json(new { response = emailsendingflag.Sendingflag });
                     }
                     else
                     {
-                        var response = res1.Content.ReadAsStringAsync().Result;
+                        var response = result.Content.ReadAsStringAsync().Result;
                         var Message = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, string>>(response);
                         return this.Json(new { response = Message });
                     }

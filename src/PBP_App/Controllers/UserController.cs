@@ -38,10 +38,10 @@ namespace PBP_App.Controllers
                 client.DefaultRequestHeaders.Accept.Add(
                       new MediaTypeWithQualityHeaderValue("application/json"));
                 var serializedUser = Newtonsoft.Json.JsonConvert.SerializeObject(user);
-                HttpResponseMessage res1 = client.
+                HttpResponseMessage result = client.
                    PostAsync("User/Login", new StringContent(serializedUser, Encoding.UTF8, "application/json")).Result;
-                var response = res1.Content.ReadAsStringAsync().Result;
-                if (res1.IsSuccessStatusCode)
+                var response = result.Content.ReadAsStringAsync().Result;
+                if (result.IsSuccessStatusCode)
                 {
                     this.HttpContext.Session.SetComplexData("UserData", Newtonsoft.Json.JsonConvert.DeserializeObject<UserModel>(response));
                     return RedirectToAction("Index", "Dashboard");
